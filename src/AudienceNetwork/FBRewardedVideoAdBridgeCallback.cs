@@ -1,0 +1,10 @@
+namespace AudienceNetwork
+{
+    /// <summary>
+    /// The internal variants add an int uniqueId before other arguments.
+    /// </summary>
+    public delegate void FBRewardedVideoAdBridgeCallback();
+    public delegate void FBRewardedVideoAdBridgeErrorCallback(string error);
+    internal delegate void FBRewardedVideoAdBridgeExternalCallback(int uniqueId);
+    internal delegate void FBRewardedVideoAdBridgeErrorExternalCallback(int uniqueId, string error);
+}
