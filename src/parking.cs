@@ -66,7 +66,7 @@ public class parking : MonoBehaviour
 		// Falling below y = -6 ends the game with message code 2.
 		if (transform.position.y < -6f && !GameController.IsGameOver)
 		{
-			GameObject.Find("Main Camera").GetComponent<GameController>().GameOverMessage(2);
+			gamecontroller.GameOverMessage(2);
 		}
 		DistanceCovered();
 		if (!GameController.IsGameOver && !GameController.IsGamePaused)
