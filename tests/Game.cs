@@ -27,12 +27,14 @@ static class Game
 		return Then(words);
 	}
 
-	/// <summary>More words in the same run; what they printed.</summary>
+	/// <summary>More words in the same run; what they printed, which holds no exception.</summary>
 	public static string Then(params string[] words)
 	{
 		int start = output.GetStringBuilder().Length;
 		Host.Run(words);
-		return output.ToString().Substring(start);
+		var printed = output.ToString().Substring(start);
+		Assert.DoesNotContain("[exception]", printed);
+		return printed;
 	}
 
 	public static GameObject Find(string name) => Engine.Objects.First(g => g.name == name);
