@@ -74,8 +74,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				var f = this * Vector3.forward;
-				return new Vector3(-MathF.Asin(Math.Clamp(f.y, -1, 1)) / Deg, MathF.Atan2(f.x, f.z) / Deg, 0);
+				Vector3 f = this * Vector3.forward, r = this * Vector3.right, u = this * Vector3.up;
+				return new Vector3(-MathF.Asin(Math.Clamp(f.y, -1, 1)) / Deg, MathF.Atan2(f.x, f.z) / Deg, MathF.Atan2(r.y, u.y) / Deg);
 			}
 		}
 		public override string ToString() => eulerAngles.ToString();
