@@ -66,7 +66,7 @@ namespace GoogleMobileAds.Api
 {
 	public class AdRequest { }
 	public class CustomNativeEventArgs : EventArgs { }
-	public class AdFailedToLoadEventArgs : EventArgs { public string Message; }
+	public class AdFailedToLoadEventArgs : EventArgs { }
 	public class InterstitialAd
 	{
 		string adUnitId;
