@@ -76,7 +76,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name);
-		public void SendMessage(string methodName) => Engine.Send(this, methodName, null);
 		public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value);
 
 		internal GameObject Copy(Transform parent)
@@ -161,10 +160,9 @@ namespace UnityEngine
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
-		public Transform parent { get => parentTransform; set => SetParent(value, true); }
+		public Transform parent => parentTransform;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public void SetParent(Transform p) => SetParent(p, true);
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -192,7 +190,7 @@ namespace UnityEngine
 	/// <summary>The host's side of the engine: scenes, the frame loop and a fresh start.</summary>
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 30;
+		const float FrameTime = 1f / 30;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> doomed = new List<Object>();
 		internal static List<(MonoBehaviour behaviour, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
