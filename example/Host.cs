@@ -41,7 +41,7 @@ public static class Host
 	{
 		Console.WriteLine("> " + word);
 		int loads = Engine.loads;
-		var shown = Engine.Objects.Where(g => g.activeInHierarchy).ToList();
+		var shown = Shown();
 		var texts = Texts();
 		var parts = word.Split('=', ':');
 		if (int.TryParse(word, out int frames))
@@ -61,7 +61,7 @@ public static class Host
 			Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
 			return;
 		}
-		var now = Engine.Objects.Where(g => g.activeInHierarchy).ToList();
+		var now = Shown();
 		foreach (var g in now.Except(shown))
 			Console.WriteLine("+ " + g.name);
 		foreach (var g in shown.Except(now))
@@ -81,12 +81,14 @@ public static class Host
 				button.onClick.Invoke();
 			return;
 		}
-		if (Engine.Objects.Where(g => g.activeInHierarchy).ToList().Sum(g => Engine.Send(g, name, arg)) == 0)
+		if (Shown().Sum(g => Engine.Send(g, name, arg)) == 0)
 			Console.WriteLine("nothing answers " + name);
 	}
 
+	static List<GameObject> Shown() => Engine.Objects.Where(g => g.activeInHierarchy).ToList();
+
 	static Dictionary<Text, string> Texts() =>
-		Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Text>()).Where(t => t != null).ToDictionary(t => t, t => t.text);
+		Shown().Select(g => g.GetComponent<Text>()).Where(t => t != null).ToDictionary(t => t, t => t.text);
 
 	/// <summary>Prints the object as the inspector shows it: active, transform, and each component's public fields.</summary>
 	static void Inspect(string name)

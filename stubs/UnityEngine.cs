@@ -20,7 +20,7 @@ namespace UnityEngine
 		public override string ToString() => name;
 		public static void Destroy(Object o) => Engine.doomed.Add(o);
 		public static void DontDestroyOnLoad(Object o) => ((o as GameObject) ?? ((Component)o).gameObject).keep = true;
-		public static T FindObjectOfType<T>() => Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+		public static T FindObjectOfType<T>() => Engine.Live<T>().FirstOrDefault();
 
 		/// <summary>Copies the object, its components and children; the copy wakes at once.</summary>
 		public static T Instantiate<T>(T original) where T : Object
@@ -227,6 +227,7 @@ namespace UnityEngine
 		public static void Reset() => ResetStatics(typeof(Engine).Assembly);
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
+		internal static List<T> Live<T>() => Live().SelectMany(g => g.components).OfType<T>().ToList();
 
 		public static void Frame()
 		{
@@ -235,7 +236,7 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			var live = Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			var live = Live<MonoBehaviour>();
 			foreach (var b in live.Where(b => !b.started))
 				if (Runs(b)) { b.started = true; Call(b, "Start"); }
 			foreach (var b in live.Where(b => b.started))

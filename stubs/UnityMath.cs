@@ -121,7 +121,7 @@ namespace UnityEngine
 		{
 			hitInfo = default;
 			var d = direction.normalized;
-			foreach (var box in Engine.Live().SelectMany(g => g.components).OfType<BoxCollider>().Where(b => b.enabled))
+			foreach (var box in Engine.Live<BoxCollider>().Where(b => b.enabled))
 			{
 				var c = box.transform.position + box.center;
 				float near = 0, far = maxDistance;
@@ -150,7 +150,7 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
-			foreach (var body in Engine.Live().SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+			foreach (var body in Engine.Live<Rigidbody>())
 			{
 				var t = body.transform;
 				if (body.isKinematic)
