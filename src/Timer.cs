@@ -63,6 +63,8 @@ public class Timer : MonoBehaviour
 	{
 		// to start timer
 		startTime = 0;
+		seconds = 0;
+		paused_seconds = 0;
 		start=Time.timeSinceLevelLoad;
 		isPaused = false;
 		isStarted = true;

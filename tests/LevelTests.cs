@@ -54,7 +54,7 @@ public class LevelTests
 	{
 		Play(ToPickStop.Append("SelectCurrentMission:0").ToArray());
 		Assert.Equal(120, GameController.timePerLevel);
-		Assert.Equal("2 : 1", Text("TimerText"));
+		Assert.Equal("2 : 0", Text("TimerText"));
 		Assert.True(Get<Animation>("Bus1").isPlaying);
 		Assert.Equal("outside", Get<RCC_Camera>("RCCMainCamera").view);
 		Assert.True(Shown("Completed"));
@@ -109,9 +109,11 @@ public class LevelTests
 	public void TimeRunningOutLoses()
 	{
 		Play(Boarded);
-		Then("3250");
+		Then("3304");
 		Assert.False(GameController.IsGameOver);
-		Then("200");
+		Then("30");
+		Assert.True(GameController.IsGameOver);
+		Then("60");
 		Assert.True(Shown("GameOverDialog"));
 		Assert.Equal("GameOver", Get<Image>("GameOverImage").sprite.name);
 		Assert.False(Shown("Next"));
