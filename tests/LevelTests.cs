@@ -108,8 +108,8 @@ public class LevelTests
 	[Fact]
 	public void TimeRunningOutLoses()
 	{
-		Play(Boarded);
-		Then("3304");
+		Play(ToPickStop.Append("SelectCurrentMission:0").ToArray());
+		Then("3584");
 		Assert.False(GameController.IsGameOver);
 		Then("30");
 		Assert.True(GameController.IsGameOver);
