@@ -7,8 +7,6 @@ public class MainMenuScene : MonoBehaviour
 
 	void Start()
 	{
-		// Wipes all saved progress, cash and unlocks every time the main menu starts.
-		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
 		InitAllADs ();
 	}

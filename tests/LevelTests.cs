@@ -91,6 +91,8 @@ public class LevelTests
 		Assert.False(Get<RCC_CarControllerV3>("Bus1").canControl);
 		Then("NextButton");
 		Assert.False(Shown("Lock2"));
+		Then("Load_back_button", "Playbutton");
+		Assert.False(Shown("Lock2"));
 	}
 
 	[Fact]

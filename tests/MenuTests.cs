@@ -27,6 +27,8 @@ public class MenuTests
 		Assert.False(Shown("ConsentDialog"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Conscent_toggle"));
 		Assert.Equal(userBasedAds, PlayerPrefs.GetInt("UserBasedADS"));
+		Then("Playbutton", "Load_back_button");
+		Assert.False(Shown("ConsentDialog"));
 	}
 
 	[Fact]
