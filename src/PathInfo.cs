@@ -14,9 +14,9 @@ public class PathInfo : MonoBehaviour
 
 	void Start () 
 	{
-		// finalpoints is filled only in OnDrawGizmos, so in a build it may be empty or hold the
-		// serialized values.
-		waypoints = vertexpoint.GetComponent<Paths>().finalpoints;
+		// The points under vertexpoint; Paths fills finalpoints only in OnDrawGizmos, which a build
+		// never runs.
+		waypoints = System.Array.FindAll (vertexpoint.GetComponentsInChildren<Transform> (), point => point != vertexpoint);
 		ShowLevelPathOnMap();
 		
 	}

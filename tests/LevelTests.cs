@@ -213,6 +213,13 @@ public class LevelTests
 	{
 		Play(ToLevel.Append("30").ToArray());
 		Assert.Equal(new[] { 0f, 20, 60 }, Get<LineRenderer>("RouteLine").positions.Select(p => p.z));
+		var unsaved = new GameObject("UnsavedRoute", typeof(Paths));
+		new GameObject("Point5").transform.SetParent(unsaved.transform, false);
+		var line = new GameObject("UnsavedLine", typeof(PathInfo), typeof(LineRenderer)).GetComponent<PathInfo>();
+		line.vertexpoint = unsaved.transform;
+		line.linerenderer = line.GetComponent<LineRenderer>();
+		Then("1");
+		Assert.Single(line.linerenderer.positions);
 		Assert.Equal(Time.time * 0.1f, Get<Renderer>("Water").material.offset.y, 4);
 		var look = Find("LookCamera").transform;
 		Assert.Equal(1, Vector3.Dot(look.forward, (Find("TrafficCar").transform.position - look.position).normalized), 2);
