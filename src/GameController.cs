@@ -257,6 +257,8 @@ public class GameController : MonoBehaviour
 		string textdata = asset.ToString ();
 		string[] items = textdata.Split ('\n');
 		foreach (string it in items) {
+			if (it.Trim () == string.Empty)
+				continue;
 			string[] values = it.Split (',');
 			RouteData data = new RouteData ();
 			for (int i = 0; i < values.Length; i++) {
@@ -271,7 +273,6 @@ public class GameController : MonoBehaviour
 					}
 				}
 			}
-			// A row is added even for a blank line, leaving empty name and zero time and cash.
 			routeListData.Add (data);
 		}
 	}
