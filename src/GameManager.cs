@@ -72,7 +72,7 @@ public class GameManager : MonoBehaviour
 			panel.SetActive(true);
 		}
 		if (Moveup == false) {
-			int id = LeanTween.scale(panel,new Vector3(0.92f,0.92f,0f),0.5f).setEase(LeanTweenType.easeInCubic).setOnComplete(MoveUp).id;
+			LeanTween.scale(panel,new Vector3(0.92f,0.92f,0f),0.5f).setEase(LeanTweenType.easeInCubic).setOnComplete(MoveUp);
 		} else {
 			LeanTween.scale (panel, new Vector3(0.92f,0.92f,0), 0.5f).setEase(LeanTweenType.easeInCubic);
 			Invoke ("Disappear", 3f);

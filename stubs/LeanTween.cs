@@ -9,8 +9,6 @@ public enum LeanTweenType { linear, easeSpring, easeInCubic, pingPong }
 
 public class LTDescr
 {
-	static int count;
-	public int id = ++count;
 	internal Transform target;
 	internal bool scales, pingPong;
 	internal Vector3 from, to;
